@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 
-using BLL;
 using ModelInsideData.Global_Const_Res;
 using Utils;
 

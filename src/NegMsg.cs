@@ -55,8 +55,8 @@ namespace TransStructures
         public static readonly int NegSmallLen = 14;
         public static int len = 10;
         /// <summary>
-        /// CardLength is static and shared by all instances. The parameterless constructor sets it
-        /// to 0 for every instance.
+        /// CardLength is static and shared by all instances; the parameterless constructor leaves
+        /// it alone.
         /// </summary>
         static int CardLength = 10;
         public NegResponseData()
@@ -66,7 +66,6 @@ namespace TransStructures
             this.LastBlock = false;
             this.filler = 0;
             this.Data = "";
-            CardLength = 0;
         }
         /// <summary>
         /// The full form has a 10-character header (generation 4, card count 4, last-block flag 1,
