@@ -114,13 +114,15 @@ namespace TransStructures
             if (!long.TryParse(data.Substring(71, 6), out BlockLength))
                 return;
             // The block is copied only if BlockLength bytes fit after the 102-byte header (77 +
-            // 25). Otherwise Data stays null but isOK is still set.
+            // 25). A block that does not fit leaves isOK false.
             if (BlockLength > 0 && BlockLength + 77 + 25 <= BufData.Length)
             {
                 Data = new byte[BlockLength];
                 if (BlockLength != 0)
                     System.Array.Copy(BufData, len, Data, 0, BlockLength); // 102
             }
+            else if (BlockLength > 0)
+                return;
             isOK = true;
         }
         public static int len = 102;
@@ -128,7 +130,8 @@ namespace TransStructures
         public static DownloadReceiveFile_1804 CreateIfMatch(string data, byte[] BufData)
         {
             DownloadReceiveFile_1804 d = null;
-            // Messages shorter than 102 characters, or whose header does not parse, give null.
+            // Messages shorter than 102 characters, or whose header does not parse or block does not
+            // fit, give null.
             if (data.Length >= len)
             {
                 d = new DownloadReceiveFile_1804(data, BufData);

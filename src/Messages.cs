@@ -52,7 +52,7 @@ namespace TransStructures
             }
 
             if (msg.BufData != null)
-                res = BufferToLog(msg.BufData, true);
+                res = BufferToLog(msg.BufData, bWithComma);
 
             return res;
         }

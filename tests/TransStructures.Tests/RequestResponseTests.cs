@@ -216,6 +216,7 @@ namespace TransStructures.Tests
             string data = Header + new string(' ', 25);
             Assert.Null(DownloadReceiveFile_1804.CreateIfMatch(data.Substring(0, 101), new byte[0]));
             Assert.Null(DownloadReceiveFile_1804.CreateIfMatch(data.Replace("000005", "00000X"), new byte[0]));
+            Assert.Null(DownloadReceiveFile_1804.CreateIfMatch(data, new byte[104]));
         }
     }
 
