@@ -1,316 +1,242 @@
 using System;
-using System.Collections.Generic;
-using Utils;
 
 namespace TransStructures
 {
+    public enum MessageCodes
+    {
+        None = 0,
+
+        DisconnectOK = 101, // -->00-- hesifa tovana
+        DisconnectWithError = 102, // -->00-- hesifa lo tovana
+        TransParm = 1000, // -->01-- bakasha l'param tnuot / milon / retailer
+        TkefimCards = 1050, // -->01-- Tkefim sfarad israel & Calal
+        ClubParms = 1100, // -->01-- Madonim leumi, Israel, Cal
+        Floor = 1200, // -->01-- Gvul korat osher tzadik
+        Vec = 1300, // -->01-- vec'im
+        SystemMsgTransactions = 1400, // -->01-- shaalot, hodaot
+        TransReport = 1500, // -->01-- bakasha l'tshovot
+        Neg = 1600, // -->01-- 1600  - Negative file download request
+        PinPadParm = 1700, // -->01-- Pin pad parameteres digest request
+        Download = 1800,
+        AuthRequest = 2000, // -->20-- bakasha l'shearot ishur
+        /// <summary>
+        /// AuthRequest, BalanceRequest and AdviceMsg share 2000, so converting 2000 back to a name
+        /// is ambiguous.
+        /// </summary>
+        BalanceRequest = 2000, // -->20-- iton
+        AdviceMsg = 2000, // -->20-- hodaot
+        RetrievalSums = 2500, // -->25-- Retrieval transactions sums
+        RavSapakRequest = 3000, // -->30-- Multi Supplier request
+        MetegRequest = 9999, // -->99-- bakashot metag
+    };//-------------End  enum MessageCodes--------------
+
+    public enum AppMsgID
+    {
+        None = 0,
+        Ack = 9000,
+        CheckingRecord = 9999,
+        RequestParms = 1001,
+        DynamicParms = 1002,
+        IsraeliCards = 1003,
+        SolekTouristCardsParms = 1004,
+        ParmTerm = 1005,
+        TkefimIsra1 = 1056,
+        TkefimIsra2 = 1057,
+        TkefimCal = 1058,
+        TkefimFuture3 = 1059,
+        TkefimFuture4 = 1060,
+        TkefimFuture5 = 1061,
+        TkefimFuture7 = 1062,
+        TkefimFuture8 = 1063,
+        TkefimFuture9 = 1064,
+        TkefimFuture10 = 1065,
+        TkefimFuture11 = 1066,
+        MoadonIsra = 1101,
+        MoadonLeumi = 1102,
+        ModaonCal = 1103,
+        FloorPL = 1201,
+        FloorNoPL0 = 1202,
+        FloorNoPL1 = 1203,
+        FloorTourist = 1204,
+        Vec1 = 1301,
+        Vec2 = 1302,
+        Vec4 = 1304,
+        Vec9 = 1309,
+        Vec11 = 1311,
+        Vec15 = 1315,
+        Vec17 = 1317,
+        Vec18 = 1318,
+        Vec31 = 1331,
+        Vec34 = 1334,
+        Vec41 = 1341,
+        Vec44 = 1344,
+        Vec50 = 1350,
+        Vec51 = 1351,
+        Vec52 = 1352,
+        Vec53 = 1353,
+        Vec54 = 1354,
+        Vec6 = 1306,
+        Vec12 = 1312,
+        Vec13 = 1313,
+        Vec59 = 1359,
+        Vec64 = 1364,
+        Vec80 = 1380,
+        Vec81 = 1381,
+        Vec82 = 1382,
+        Vec83 = 1383,
+        Vec91 = 1391,
+        Vec92 = 1392,
+        Vec93 = 1393,
+        Vec95 = 1395,
+        Vec96 = 1396,
+        Vec97 = 1397,
+        Vec90 = 1390,
+        SystemMsg = 1400,
+        TransactionsHdr = 1401, // --> הודעת פתיחת דו"ח תנועות <--
+        TransactionsIskaot = 1402, // --> דו"ח תנועות - העברת עסקאות<--
+        TransactionsChecking = 1403, // --> דו"ח תנועות - סכום בקרה<--
+        TransactionsRsp = 1404, //--> תגובת ALL OK לדו"ח תנועות<--
+        TransactionsReportReq = 1501,
+        TransactionsReportRsp = 1502,
+        NegRequest = 1601, // --> מטג&בימ"א :: בקשת הורדת קובץ נאגדים<--
+        NegCancel = 1602, // --> מטג&בימ"א ::עדכון על שינויים<--
+        NegUpdate = 1603, // --> מטג&בימ"א ::עדכון על שינויים<--
+        NegFull = 1604, // --> מטג&בימ"א ::עדכון מלא של קובץ נאגדים<--
+        NegSmall = 1605, // --> מטג&בימ"א ::עדכון קטן של קובץ נאגדים<--
+        PinPadParmDigest = 1701,
+        PinPadConfig = 1702,
+        PinPadCAKeys = 1703,
+        PinPadBinRange = 1704,
+        PinPadListAID = 1705,
+        PinPadTerminalActionCodes = 1706,
+        PinPadCertAutPublicKeys = 1707,
+        PinPadTermContactlessEMV = 1708,
+        PinPadAIDContactlessEMV = 1709,
+        DownloadReq = 1801,
+        DownloadFilesList = 1802,
+        DownloadReqFile = 1803,
+        DownloadFileReceive = 1804,
+        /// <summary>
+        /// This has the same value as MessageCodes.Neg, and sits in a different enum.
+        /// </summary>
+        NegSmallAuthReq = 1600,
+        AuthorizationReq = 2000,
+        RavSapakReq = 3001
+    };//-------------End  enum AppMsgID--------------
+
+    public enum Error
+    {
+        None = 0,
+
+        // File download
+        UnrecognizedMessageCode = 101,
+        CodeNoServerDefined = 102,
+        Code103 = 103,
+        Code104 = 104,
+        Code105 = 105,
+        Code106 = 106,
+        Code107 = 107,
+        code108 = 108,
+        Code109 = 109,
+        Code110 =110
+    };//-------------End  enum Error--------------
+
+    public enum DataFinishTransac
+    {
+        OK = 0,
+        ConnectError = 1,
+        ParameterError = 2,
+        TransactionsError = 3,
+        NegError = 4,
+        PinPadParamsError = 5,
+        DownLoadError = 6,
+        RavSapakError = 7
+    }
+    public enum DownloadUpdateType
+    {
+        IdenticalNoUpdate = 0,
+        UpdateFile = 1,
+        AddFile = 2,
+        DeleteFile = 3,
+        Unknown = 4,
+        NotSupported = 5
+    }
+    public enum DownloadFvvType
+    {
+        TimeStamp = 0,
+        FileVersion = 1,
+        SHA1Hash = 2,
+        SHA256Hash = 3,
+        SHA256RsaHash = 4
+    }
+    public enum NegRestartCode
+    {
+        All = 0,
+        ContinueFull = 1,
+        ContinueCancel = 2,
+        ContinueUpdate = 3
+    }
+    public class StartBatchOut
+    {
+        public long ReceiptNo;
+        public long NumberOfRec; //export to http 
+        public long TotalDebitTransSum; //export to http 
+        public long TotalCreditTransSum; //export to http 
+        public string TransactionsReport = ""; // web report
+        public string TotalXml = "";
+    }//-------------End  class StartBatchOut--------------
+
+    public class OptionalOut<Type>
+    {
+        public bool bNewData = false;
+        public Type Result
+        {
+            get;
+            set;
+        }
+    }//-------------End  class OptionalOut--------------
+
+    public enum TranTypeCodes
+    {
+        Information = 0, //1=debit,0=information,2=download,3=notOnline,4=info, 6=cashback,7=cash, 11=standingOrder, 30=CheckBalance ,50= creadit, 53=refund,55=charge
+        Debit = 1,
+        Download = 2,
+        NotOnline = 3,
+        Info = 4,
+        Cashback = 6,
+        Cash = 7,
+        StandOrder = 11,
+        CheckBalance = 30, // no use
+        /// <summary>
+        /// Credit (50) has no member, although SetTotalTransSum still counts it as credit by range.
+        /// </summary>
+        Refund = 53,
+        Charge = 55
+    };//-------------End  enum TranTypeCodes--------------
+
     /// <summary>
-    /// Pairs a numeric protocol code with its display text; the tables below are lists of these,
-    /// searched linearly.
+    /// TransReturnCode
     /// </summary>
-    public class CodeAndDescription
+    public enum TransReturnCode
     {
-        #region Properties
-        public int Code { get; set; }
-        public string Description { get; set; }
-        #endregion
+        OK = 0,
+        ConnectionError = 9,
+        TerminatedBYUser = 10,
+        ApplicationError = 200,
+        BadTransactionError = 262
+    };//-------------End  enum TransReturnCode--------------
 
-        #region Constractors
-
-        public CodeAndDescription() { }
-
-        public CodeAndDescription(int code, string desc)
-        {
-            Code = code;
-            Description = desc;
-        }
-        #endregion
-
-        #region Functions
-
-        /// <summary>
-        /// Find Description By Code.
-        /// </summary>
-        /// <param name="list">list</param>
-        /// <param name="code">code</param>
-        public static string FinByCode(List<CodeAndDescription> list, int code)
-        {
-            // Returns the first entry whose Code matches, so if a code appeared twice the later
-            // entry would never be found. A null list throws here.
-            foreach (CodeAndDescription code1 in list)
-            {
-                if (code1.Code == code)
-                    return code1.Description;
-            }
-            // An unknown code yields an empty string rather than null, so callers can show the
-            // result directly.
-            return "";
-        }
-        #endregion
-    }
-
-    #region AshEMVCodes
-    public static class AshEMVCodes
+    public enum MTICodes
     {
-        /// <summary>
-        /// Display texts for the stages of a communication session.
-        /// </summary>
-        public static List<string> FinishTransacDesc = new List<string>()
-        {
-            "תקשורת הסתיימה בהצלחה"
-			, "התחברות"
-			, "פרמטרים"
-            , "שידור עסקאות"
-			, "חסומים"
-			, "פרמטרים ל - PP"
-			, "עדכון תוכנה"
-			, "רב ספק"
+        Canceled = 520,
+        Information = 540
 
-		};
+    };//-------------End  enum MTICodes--------------
 
-        // Transaction Type
-        public static List<CodeAndDescription> TranTypes = new List<CodeAndDescription>()
-        {
-            new CodeAndDescription(0, "עסקה אינפורמטיבית")
-            ,new CodeAndDescription(1, "עסקת חיוב רגילה")
-            , new CodeAndDescription(2, "עסקת פריקה")
-            , new CodeAndDescription(3, "עסקת חיוב מאולצת")
-            , new CodeAndDescription(6, "cashback")
-            , new CodeAndDescription(7, "מזומן")
-            , new CodeAndDescription(11, "הוראת קבע")
-            , new CodeAndDescription(30, "יתרת בירור")
-            , new CodeAndDescription(53, "עסקת זיכוי")
-            , new CodeAndDescription(55, "עסקת טעינה")
-			
-		};
-
-        // Credit Terms
-        public static List<CodeAndDescription> CreditTerms = new List<CodeAndDescription>()
-        {
-			// start from 1 !!!
-			new CodeAndDescription(1, "רגיל"),
-			
-			new CodeAndDescription(2, "ישראקרדיט, ויזה עדיף, ויזה +30"),
-			
-			new CodeAndDescription(3, "חיוב מיידי"),
-
-			new CodeAndDescription(6, "קרדיט בתשלומים קבועים"),
-
-			new CodeAndDescription(8, "עסקת תשלומים"),
-		};
-
-        /// <summary>
-        /// Only two MTI codes have texts here; FinByCode returns an empty string for any other.
-        /// </summary>
-        public static List<CodeAndDescription> MTI = new List<CodeAndDescription>()
-        {
-            new CodeAndDescription(520, "עסקת ביטול")
-            , new CodeAndDescription(540, "מידע")
-        };
-
-        /// <summary>
-        /// Codes are the ISO 4217 numeric currency codes (376, 840, 978), not indexes into the
-        /// list.
-        /// </summary>
-        public static List<CodeAndDescription> CurrencyList = new List<CodeAndDescription>()
-        {
-            new CodeAndDescription(376, "שקל")
-            , new CodeAndDescription(840, "דולר")
-            , new CodeAndDescription(978, "אירו")
-        };
-
-        /// <summary>
-        /// Codes are sparse. 11, 12 and 13 share one text, but lookup is by code, so each still
-        /// resolves on its own.
-        /// </summary>
-        public static List<CodeAndDescription> PosEntryModeTypes = new List<CodeAndDescription>()
-        {
-            new CodeAndDescription(0, "מגנטי")
-            , new CodeAndDescription(4, "Contactless מגנטי")
-            , new CodeAndDescription(5, "Contactless EMV")
-            , new CodeAndDescription(6, "MOBILE-CTL מגנטי")
-            , new CodeAndDescription(7, "EMV-MOBILE-CTL")
-            , new CodeAndDescription(10, "מספר טלפון נייד")
-
-            , new CodeAndDescription(11, "RFU")
-            , new CodeAndDescription(12, "RFU")
-            , new CodeAndDescription(13, "RFU")
-
-            , new CodeAndDescription(40, "EMV contact")
-            , new CodeAndDescription(50, "טלפונית")
-            , new CodeAndDescription(51, "חתימה בלבד")
-            , new CodeAndDescription(52, "אינטרנט")
-            , new CodeAndDescription(80, "Fallback (chip-error)")
-            , new CodeAndDescription(81, "empty-candidate-list")
-        };
-
-    }
-    #endregion
-
-    #region Trans_Errors
-    /// <summary>
-    /// Message templates hold placeholders such as &lt;FN&gt; or &lt;MC&gt;. The matching LABEL_
-    /// constant is replaced with the real value before display, so a template and its label must
-    /// use the same spelling.
-    /// </summary>
-    public static class TransError
+    public enum ReasonCodeError
     {
+        Code0001 = 1,
+        Code1023 = 1023
 
-        /* קבועים לקובץ SEND:
-         * -----------------
-         * <FN> - שם הקובץ 
-         */
-
-        /* קבועים להודעות שגיאה: */
-
-        public const int READ_JENR = 1;
-        /// <summary>
-        /// The READ_ and WRITE_ codes are grouped in separate ranges, reads from 1 and writes from
-        /// 11.
-        /// </summary>
-        public const int READ_DATA = 2;
-        public const int WRITE_JENR = 11;
-
-        public const int WRITE_DATA = 12;
-
-        /// <summary>
-        /// Placeholder for the file name in the MSG_FILE_ templates and in MSG_LOCK_FILE_ISEXISTS.
-        /// </summary>
-        public const string LABEL_FILE_NAME = "<FN>";
-
-        public const string LABEL_MSG_CODE = "<MC>";
-
-
-        /* קבועים לשגיאות התקשורת עם הטבלה של טנדם */
-        public const string LABEL_MSG_ERROR_CODE = "<ER>";
-
-        /// <summary>
-        /// &lt;ER&gt;, &lt;RC&gt; and &lt;FE&gt; are filled into MSG_RECEIVE_ERROR from the host's
-        /// error code, reason code and field number.
-        /// </summary>
-        public const string LABEL_MSG_REASON = "<RC>";
-
-        public const string LABEL_MSG_FIELD_IN_ERR = "<FE>";
-        /* קבועים לשגיאות עסקאות */
-        public const string LABEL_TNUM_RECS = "<TNR>";
-        /// <summary>
-        /// The T labels carry the terminal's totals and the H labels the host's.
-        /// MSG_SEND_TRANSACTIONS_ERR prints each pair side by side so a mismatch can be seen.
-        /// </summary>
-        public const string LABEL_HNUM_RECS = "<HNR>";
-        public const string LABEL_TCREDIT = "<TCS>";
-        public const string LABEL_HCREDIT = "<HCS>";
-
-        public const string LABEL_TDEBIT = "<TDS>";
-        public const string LABEL_HDEBIT = "<HDS>";
-
-        public const string LABEL_BLACKLISTGEN = "<NG>";
-
-        public const string MSG_FILE_WRITING_ERR = "תקלה בעדכון קובץ '<FN>'";
-
-        public const string MSG_FILE_NOT_FOUND_ERR = "קובץ <FN> לא נמצא";
-
-        public const string MSG_FILE_DELETE_ERR = "ארעה שגיאה במחיקת קובץ '<FN>'";
-
-        public const string MSG_FILE_READ_ERR = "שגיאה בקריאה מקובץ <FN>";
-
-        public const string MSG_FILE_OPEN_ERR = "שגיאה בפתיחת קובץ <FN>";
-
-        public const string MSG_START_DATA_ERR = "שגיאה בקובץ START";
-
-        public const string MSG_START_RETAILERNUM_INVALID = "שגיאה בקובץ START,  מס' מסוף לא תקין";
-
-        public const string MSG_RETAILERNUM_INVALID = " מס' מסוף לא תקין";
-
-        public const string MSG_JENR_DATA_ERR = "שגיאה בקובץ JENR";
-
-        public const string MSG_DATA_DATA_ERR = "שגיאה בקובץ DATA";
-
-        public const string MSG_UNKNOWN_MSG = "מסר לא מזוהה, <MC>";
-
-        public const string MSG_ENCRYPT_ERR = "תקלה בהצפנת קובץ נתונים";
-
-        public const string MSG_SERIALIZE_ERR = "תקלה בקליטת מסר - <MC>";
-
-        public const string MSG_DISCONNECT_TANDEM = "ניתוק מהמרכז";
-
-        public const string MSG_RECEIVE_ERROR = "קוד שגיאה : '<ER>', קוד סיבה : '<RC>', שדה מספר : <FE>";
-
-        /// <summary>
-        /// Multi-line text with \r\n line breaks, filled with the six totals labels above.
-        /// </summary>
-        public const string MSG_SEND_TRANSACTIONS_ERR = "תקלה בקליטת העסקאות\r\nמספר רשומות במסוף: <TNR>\r\nמספר רשומות במרכז: <HNR>\r\nסכום עסקאות חיוב במסוף: <TCS>\r\nסכום עסקאות חיוב במרכז: <HCS>\r\nסכום עסקאות זיכוי במסוף: <TDS>\r\nסכום עסקאות זיכוי במרכז: <HDS>";
-
-        public const string MSG_NEG_ERR = "ארעה שגיאה בקליטת חסומים";
-
-        public const string MSG_NEG_GEN_ERR = "תקלה בקבלת קובץ חסומים, דור <NG>";
-
-        public const string MSG_NEG_SIZE_INVALID = "גודל הקובץ '<FN>' לא תקין";
-
-        public const string MSG_NEG_REAME_FILE_ERR = "שינוי השם לקובץ <FN> נכשלה";
-
-        public const string MSG_PP_ERR = "תקלה בקבלת פרמטרים ל  PINPAD ";
-
-        public const string MSG_LOCK_FILE_ISEXISTS = "קובץ '<FN>' קיים,\r\n יתכן ותוכנית שידור הופעלה יותר מפעם אחת";
-
-        public const string MSG_TRANS_FILE_INVALID = "רשומת תנועה לא תקינה";
-
-        public const string MSG_DIFF_RETAILER_EXISTS_TRANS = "נמצא קובץ תנועות, כאשר מספר מסוף שונה";
-
-        public const string MSG_DIFF_RETAILER_SEND_DUPLICATE_TRAN = "מספר מסוף שונה, לא ניתן לשדר מקבילי";
-
-        public const string MSG_RENAME_TRAN_FILE = "תקלה בביטול קובץ תנועות לאחר שידור";
-
-        public const string HDR_MSG_CONNECT_ERR = "תקלת תקשורת";
-
-        public const string HDR_MSG_ERROR = "ארעה שגיאה !";
-
-
-
-
-
-
-
-        /***********************************************************/
-        // TANDEM Connection Error Message:
-        /***********************************************************/
-
-
-        // Connection Comments:
-        public const string MSG_CONNECT_SESSION_CLOSED = "(Session Closed)";
-        /// <summary>
-        /// These short bracketed notes are appended to a connection error to say which step failed.
-        /// </summary>
-        public const string MSG_CONNECT_RECEIVE_TIMEOUT = "(Receive Timeout)";
-        public const string MSG_CONNECT_SEND_FAILED = "(Send Failed)";
-        public const string MSG_CONNECT_SSL_ERR = "(SSL)";
-
-        // TANDEM Error messages:
-        public const string MSG_TANDEM_ERROR_0001 = "מסוף לא קיים";
-        public const string MSG_TANDEM_ERROR_1023 = "לא נמצא דו\"ח תקשורת מתאים לבקשה";
-
-        /// <summary>
-        /// Maps a host reason code to its text. Only 1 and 1023 are known, and any other code gives
-        /// an empty string, so callers should fall back to the raw code.
-        /// </summary>
-        public static string GetReasonCodeText(int rc)
-        {
-            switch (rc)
-            {
-                case 1:
-                    return MSG_TANDEM_ERROR_0001;
-
-                case 1023:
-                    return MSG_TANDEM_ERROR_1023;
-
-                default:
-                    return "";
-            }
-        }
-
-
-
-    }
-
-    #endregion
+    };//-------------End  enum ReasonCodeError--------------
 }
