@@ -297,10 +297,10 @@ namespace TransStructures
         {
             switch (rc)
             {
-                case 1:
+                case (int)ReasonCodeError.Code0001:
                     return MSG_TANDEM_ERROR_0001;
 
-                case 1023:
+                case (int)ReasonCodeError.Code1023:
                     return MSG_TANDEM_ERROR_1023;
 
                 default:

@@ -115,7 +115,7 @@ namespace TransStructures
                 return;
             // The block is copied only if BlockLength bytes fit after the 102-byte header (77 +
             // 25). A block that does not fit leaves isOK false.
-            if (BlockLength > 0 && BlockLength + 77 + 25 <= BufData.Length)
+            if (BlockLength > 0 && BlockLength + len <= BufData.Length)
             {
                 Data = new byte[BlockLength];
                 if (BlockLength != 0)

@@ -540,18 +540,18 @@ namespace TransStructures
                 byte[] buff = null;
 
                 // Neg Small
-                if (m_Hdr.MessageCode == 1600 && sData.StartsWith("1605"))
+                if (m_Hdr.MessageCode == (int)MessageCodes.Neg && sData.StartsWith("1605"))
                     len = NegResponseData.NegSmallLen;
                 // Neg
-                else if (m_Hdr.MessageCode == 1600 && sData.StartsWith("160"))
+                else if (m_Hdr.MessageCode == (int)MessageCodes.Neg && sData.StartsWith("160"))
                     len = NegResponseData.len;
 
                 // 2000 (Message to Merchant) and 1600 (Black list)
-                if (m_Hdr.MessageCode == 2000 || m_Hdr.MessageCode == 1600)
+                if (m_Hdr.MessageCode == (int)MessageCodes.AuthRequest || m_Hdr.MessageCode == (int)MessageCodes.Neg)
                 {
                     // For message code 1600 this is always false, so blocked-card responses also
                     // log the remaining byte count.
-                    bool bNeg = m_Hdr.MessageCode != 1600 && !sData.StartsWith("160");
+                    bool bNeg = m_Hdr.MessageCode != (int)MessageCodes.Neg && !sData.StartsWith("160");
 
                     // A null BufData throws here; the catch returns the whole text with an
                     // exception marker.
@@ -568,7 +568,7 @@ namespace TransStructures
                 }
 
                 // Download - 1804 - File Block
-                if (m_Hdr.MessageCode == 1800 && sData.StartsWith("1804"))
+                if (m_Hdr.MessageCode == (int)MessageCodes.Download && sData.StartsWith("1804"))
                 {
                     len = DownloadReceiveFile_1804.len;
 
