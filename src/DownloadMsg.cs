@@ -22,7 +22,7 @@ namespace TransStructures
         {
             Data = Retailer.ToString().PadLeft(10, '0')
                 + BlockSize.ToString().PadLeft(2, '0')
-                + Filler.ToString().PadLeft(36, '0');
+                + Filler.PadLeft(36, '0');
             return base.ToString();
         }
     }
@@ -65,12 +65,12 @@ namespace TransStructures
                 + FileName.PadRight(32, ' ')
                 + ManufId.PadLeft(3, ' ')
                 + Model.PadLeft(10, ' ')
-                + FileVersion.ToString().PadLeft(6, ' ')
+                + FileVersion.PadLeft(6, ' ')
                 + FileLen.PadLeft(12, '0')
                 + FVV.PadRight(64, ' ')
                 + FvvType.ToString().PadLeft(2, '0') // FvvType
                 + BlockSize.ToString().PadLeft(2, '0')
-                + Filler.ToString().PadLeft(17, '0');
+                + Filler.PadLeft(17, '0');
             return base.ToString();
         }
     }
@@ -118,8 +118,7 @@ namespace TransStructures
             if (BlockLength > 0 && BlockLength + len <= BufData.Length)
             {
                 Data = new byte[BlockLength];
-                if (BlockLength != 0)
-                    System.Array.Copy(BufData, len, Data, 0, BlockLength); // 102
+                System.Array.Copy(BufData, len, Data, 0, BlockLength); // 102
             }
             else if (BlockLength > 0)
                 return;
@@ -135,7 +134,7 @@ namespace TransStructures
             if (data.Length >= len)
             {
                 d = new DownloadReceiveFile_1804(data, BufData);
-                if (d != null && d.isOK)
+                if (d.isOK)
                     return d;
                 return null;
             }

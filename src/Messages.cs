@@ -47,8 +47,7 @@ namespace TransStructures
             {
                 // Authorization messages are logged only as "...", so their bytes never reach the
                 // log.
-                res = "...";
-                return res;
+                return "...";
             }
 
             if (msg.BufData != null)
@@ -275,10 +274,10 @@ namespace TransStructures
             */
             AppMsgId = Convert.ToInt32(appHeader.Substring(0, 4));
             // Only "0" means false; any other character, blank included, counts as true.
-            Compressed = appHeader.Substring(4, 1) == "0" ? false : true;
+            Compressed = appHeader.Substring(4, 1) != "0";
             Reason = Convert.ToInt32(appHeader.Substring(5, 4));
             FieldInErr = Convert.ToInt32(appHeader.Substring(9, 4));
-            MoreData = appHeader.Substring(13, 1) == "0" ? false : true;
+            MoreData = appHeader.Substring(13, 1) != "0";
             MsgSeq = Convert.ToInt32(appHeader.Substring(14, 2));
         }
 
@@ -481,10 +480,6 @@ namespace TransStructures
             int hdrBodyLen = m_HdrBody == null ? 0 : m_HdrBody.ToString().Length;
             string res = "";
 
-            // Check - if there is binary byte data
-            if (BufData != null)
-                res = "";
-
             // BufData bytes count toward BodyLength but are not part of the returned text.
             m_Hdr.BodyLength = hdrBodyLen + Data.Length;
             if (BufData != null)
@@ -563,7 +558,7 @@ namespace TransStructures
                         if (bNeg)
                             return sData.Substring(0, len + 16) + "...";
 
-                        return (sData.Substring(0, len + 16) + "... " + buff.Length);
+                        return sData.Substring(0, len + 16) + "... " + buff.Length;
                     }
                 }
 
@@ -596,5 +591,3 @@ namespace TransStructures
 
 
 }
-
-#pragma warning restore 1591

@@ -42,7 +42,7 @@ namespace TransStructures
                 + PinPadParamsHash.PadLeft(40, '0')
                 + CAKeysHash.PadLeft(40, '0')
                 + BinHash.PadLeft(40, '0')
-                + Filler2.ToString().PadLeft(50, '0');
+                + Filler2.PadLeft(50, '0');
             return base.ToString();
         }
     }//--------End class PinPadParamsReqMsg-----------

@@ -137,7 +137,7 @@ namespace TransStructures
                 + SoftWareTypeData.ManufUse.ToString().PadLeft(6, '0')
                 + SoftWareTypeData.VersionDetails.ToString().PadLeft(2, ' ')
                 + SoftWareTypeData.HostVersion.ToString().PadLeft(2, '0')
-                + SoftWareTypeData.ManufDetails.ToString().PadLeft(7, ' ')
+                + SoftWareTypeData.ManufDetails.PadLeft(7, ' ')
                 + PrinterWidth.PadLeft(1, ' ').ToUpper()
                 + Filler2.PadLeft(18, '0')
                 + NumEntries.ToString().PadLeft(2, '0')

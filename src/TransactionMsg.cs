@@ -129,7 +129,7 @@ namespace TransStructures
         }
         public override string ToLogString()
         {
-            return "BlockTotal: " + BlockTotal.ToString().PadLeft(12, '0') + "\t NumberOfRec: " + NumberOfRec + "\t IndBlock: " + IndBlock; ;
+            return "BlockTotal: " + BlockTotal.ToString().PadLeft(12, '0') + "\t NumberOfRec: " + NumberOfRec + "\t IndBlock: " + IndBlock;
         }
     }
 
