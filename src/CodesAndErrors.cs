@@ -37,10 +37,10 @@ namespace TransStructures
         {
             // Returns the first entry whose Code matches, so if a code appeared twice the later
             // entry would never be found. A null list throws here.
-            foreach (CodeAndDescription code1 in list)
+            foreach (CodeAndDescription entry in list)
             {
-                if (code1.Code == code)
-                    return code1.Description;
+                if (entry.Code == code)
+                    return entry.Description;
             }
             // An unknown code yields an empty string rather than null, so callers can show the
             // result directly.

@@ -186,10 +186,10 @@ namespace TransStructures
         public string TotalXml = "";
     }//-------------End  class StartBatchOut--------------
 
-    public class OptionalOut<Type>
+    public class OptionalOut<T>
     {
         public bool bNewData = false;
-        public Type Result
+        public T Result
         {
             get;
             set;

@@ -263,10 +263,10 @@ namespace TransStructures
         {
             // GetString throws if msg is shorter than 86 bytes, so callers must check the length
             // before calling.
-            string s = Encoding.UTF8.GetString(msg, 0, len);
-            string sk = Encoding.UTF8.GetString(msg, len, TransactionSessionInfo.len);
+            string header = Encoding.UTF8.GetString(msg, 0, len);
+            string sessionInfo = Encoding.UTF8.GetString(msg, len, TransactionSessionInfo.len);
 
-            if (m_reg.IsMatch(s) && TransactionSessionInfo.IsMatch(sk))
+            if (m_reg.IsMatch(header) && TransactionSessionInfo.IsMatch(sessionInfo))
             {
                 return new TransactionOKResponse(msg);
             }
